@@ -1,0 +1,75 @@
+// The host's frame loop: builds the scene, then takes one command a line from standard input.
+using System;
+using System.Globalization;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Program
+{
+    private const float FrameTime = 1f / 60f;
+
+    public static void Main()
+    {
+        Scene scene = SceneBuilder.Build();
+        Console.WriteLine("Commands: wait S | tap | click NAME | status | quit");
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0)
+            {
+                continue;
+            }
+            switch (words[0])
+            {
+                case "quit":
+                    return;
+                case "wait":
+                    for (int frames = (int)Math.Round(float.Parse(words[1], CultureInfo.InvariantCulture) / FrameTime); frames > 0; frames--)
+                    {
+                        Host.Step(FrameTime);
+                    }
+                    break;
+                case "tap":
+                    Host.Tap();
+                    Host.Step(FrameTime);
+                    break;
+                case "click":
+                    GameObject target = GameObject.Find(words[1]);
+                    Button button = target ? target.GetComponent<Button>() : null;
+                    Console.WriteLine(button != null && Host.Click(button) ? "clicked " + words[1] : words[1] + " is not clickable");
+                    break;
+                case "status":
+                    Console.WriteLine(Status(scene));
+                    break;
+                default:
+                    Console.WriteLine("Commands: wait S | tap | click NAME | status | quit");
+                    break;
+            }
+        }
+    }
+
+    public static string Status(Scene scene)
+    {
+        GameManager gm = scene.GameManager;
+        string state = gm.IsCurrentState<GameStatePlaying>() ? "playing"
+            : gm.IsCurrentState<GameStatePaused>() ? "paused"
+            : gm.IsCurrentState<GameStateGameOver>() ? "gameover"
+            : gm.IsCurrentState<GameStateTitle>() ? "title" : "none";
+        SaveData data = DataService.Instance.SaveData;
+        string screens = "";
+        foreach (GameObject screen in new[] { scene.UI.TitleScreen, scene.UI.PlayingScreen, scene.UI.PausedScreen,
+            scene.UI.GameOverScreen, scene.UI.CoinsRewardScreen.gameObject, scene.UI.inventoryManager.gameObject, scene.UI.PauseButton })
+        {
+            if (screen.activeInHierarchy)
+            {
+                screens += " " + screen.name;
+            }
+        }
+        return string.Format(CultureInfo.InvariantCulture,
+            "t={0:0.00} state={1} player={2} y={3:0.00} camera={4:0.00} score={5} coins={6} best={7} texts: score='{8}' coins='{9}' best='{10}' earned='{11}' screens:{12}",
+            Time.time, state, scene.Player.CurrentState, scene.Player.transform.position.y, scene.Camera.transform.position.y,
+            gm.CurrentScore, data.totalCoins, data.bestScore, scene.ScoreText.text, scene.CoinsText.text,
+            scene.BestScoreText.text, scene.EarnedText.text, screens);
+    }
+}

@@ -1,0 +1,9 @@
+namespace Datas.Progress
+{
+    public class ProgressStat
+    {
+        public enum ProgressStatType
+        {
+        }
+    }
+}

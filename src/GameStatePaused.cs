@@ -1,0 +1,8 @@
+using ByTheTale.StateMachine;
+
+/// <summary>
+/// GameManager's paused state, left by Resume.
+/// </summary>
+public class GameStatePaused : State
+{
+}
