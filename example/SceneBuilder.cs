@@ -181,13 +181,13 @@ public static class SceneBuilder
         ui.PauseButton.AddComponent<CanvasGroup>();
         Wire(ui.PauseButton, ui.PlayDefaultButtonSound, gm.Pause);
         ui.Coins = Group("Coins", canvas);
-        scene.CoinsText = Label("CoinsText", ui.Coins);
+        scene.CoinsText = ui.Coins.AddComponent<Text>();
         ui.CoinsEarnedCounter = Group("CoinsEarnedCounter", canvas);
-        scene.EarnedText = Label("CoinsEarnedText", ui.CoinsEarnedCounter);
+        scene.EarnedText = ui.CoinsEarnedCounter.AddComponent<Text>();
         ui.CurrentScore = Group("CurrentScore", canvas);
-        scene.ScoreText = Label("CurrentScoreText", ui.CurrentScore);
+        scene.ScoreText = ui.CurrentScore.AddComponent<Text>();
         ui.BestScore = Group("BestScore", canvas);
-        scene.BestScoreText = Label("BestScoreText", ui.BestScore);
+        scene.BestScoreText = ui.BestScore.AddComponent<Text>();
 
         // Reward screen: the gift to tap, the coins earned, double-with-an-ad and OK buttons
         GameObject reward = Make("CoinsRewardScreen", canvas);
