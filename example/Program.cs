@@ -11,6 +11,7 @@ public static class Program
     public static void Main()
     {
         Scene scene = SceneBuilder.Build();
+        Host.Step(FrameTime);
         Console.WriteLine("Commands: wait S | tap | click NAME | status | quit");
         string line;
         while ((line = Console.ReadLine()) != null)
@@ -66,10 +67,19 @@ public static class Program
                 screens += " " + screen.name;
             }
         }
+        string clickable = "";
+        foreach (Button button in scene.Root.GetComponentsInChildren<Button>())
+        {
+            if (Host.Clickable(button))
+            {
+                clickable += " " + button.name;
+            }
+        }
         return string.Format(CultureInfo.InvariantCulture,
-            "t={0:0.00} state={1} player={2} y={3:0.00} camera={4:0.00} score={5} coins={6} best={7} texts: score='{8}' coins='{9}' best='{10}' earned='{11}' screens:{12}",
+            "t={0:0.00} state={1} player={2} y={3:0.00} camera={4:0.00} score={5} coins={6} best={7} texts: score='{8}' coins='{9}' best='{10}' earned='{11}' background: alpha={12:0.00} scale={13:0.000} screens:{14} clickable:{15}",
             Time.time, state, scene.Player.CurrentState, scene.Player.transform.position.y, scene.Camera.transform.position.y,
             gm.CurrentScore, data.totalCoins, data.bestScore, scene.ScoreText.text, scene.CoinsText.text,
-            scene.BestScoreText.text, scene.EarnedText.text, screens);
+            scene.BestScoreText.text, scene.EarnedText.text, scene.Background.color.a, scene.Background.transform.localScale.x,
+            screens, clickable);
     }
 }

@@ -6,6 +6,7 @@ using UnityEngine.UI;
 
 public class Scene
 {
+    public GameObject Root;
     public GameManager GameManager;
     public PlayerControl3 Player;
     public UIController UI;
@@ -19,7 +20,7 @@ public static class SceneBuilder
     public static Scene Build()
     {
         Scene scene = new Scene();
-        GameObject root = new GameObject("Scene");
+        GameObject root = scene.Root = new GameObject("Scene");
         root.SetActive(false);
         GameObject prefabs = Make("Prefabs", root);
         prefabs.SetActive(false);

@@ -15,10 +15,7 @@ public class Text : Graphic
     public string text = "";
 }
 
-public class Image : Graphic
-{
-    public Sprite sprite;
-}
+public class Image : Graphic { }
 
 public class Selectable : Behaviour
 {

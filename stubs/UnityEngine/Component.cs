@@ -12,11 +12,9 @@ public class Component : Object
     public GameObject gameObject => go;
     public Transform transform => go.transform;
     public override string name { get => go.name; set => go.name = value; }
-    public string tag { get => go.tag; set => go.tag = value; }
 
     public bool CompareTag(string t) => go.tag == t;
     public T GetComponent<T>() => go.GetComponent<T>();
-    public T[] GetComponents<T>() => go.GetComponents<T>();
     public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
     public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
     public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
@@ -38,8 +36,6 @@ public class Behaviour : Component
             if (this is MonoBehaviour mb && !(go is null)) Host.RefreshOne(mb);
         }
     }
-
-    public bool isActiveAndEnabled => _enabled && go.activeInHierarchy;
 }
 
 public class MonoBehaviour : Behaviour
@@ -71,6 +67,5 @@ public class HideInInspector : Attribute { }
 [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 public class RequireComponent : Attribute
 {
-    internal Type type;
-    public RequireComponent(Type requiredComponent) { type = requiredComponent; }
+    public RequireComponent(Type requiredComponent) { }
 }

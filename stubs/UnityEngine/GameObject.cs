@@ -1,5 +1,4 @@
 // Part of a plain stand-in for the Unity engine, written for this project (not Unity's code).
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine;
@@ -44,13 +43,9 @@ public sealed class GameObject : Object
 
     public bool CompareTag(string t) => tag == t;
 
-    public T AddComponent<T>() where T : Component, new() => (T)AddComponent(typeof(T));
-
-    public Component AddComponent(Type type)
+    public T AddComponent<T>() where T : Component, new()
     {
-        foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-            if (!components.Exists(r.type.IsInstanceOfType)) AddComponent(r.type);
-        var c = (Component)Activator.CreateInstance(type);
+        var c = new T();
         c.go = this;
         components.Add(c);
         if (c is MonoBehaviour mb)

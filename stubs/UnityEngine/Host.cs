@@ -1,6 +1,5 @@
 // Part of a plain stand-in for the Unity engine, written for this project (not Unity's code).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -8,7 +7,7 @@ namespace UnityEngine;
 
 public static class Host
 {
-    internal enum M { Awake, OnEnable, OnDisable, Start, FixedUpdate, Update, LateUpdate, OnCollisionEnter, OnCollisionStay, OnTriggerEnter, OnTriggerStay, OnDestroy }
+    internal enum M { Awake, OnEnable, Start, FixedUpdate, Update, LateUpdate, OnCollisionEnter, OnCollisionStay, OnTriggerEnter, OnTriggerStay }
 
     static readonly string[] names = Enum.GetNames(typeof(M));
     static readonly Dictionary<Type, MethodInfo[]> methods = new Dictionary<Type, MethodInfo[]>();
@@ -27,12 +26,19 @@ public static class Host
 
     public static void PressKey(KeyCode key) => pendingKeys.Add(key);
 
-    public static bool Click(UnityEngine.UI.Button button)
+    // A click reaches an active, interactable button under no blocking CanvasGroup.
+    public static bool Clickable(UnityEngine.UI.Button button)
     {
         if (!button || !button.gameObject.activeInHierarchy || !button.interactable) return false;
         for (Transform t = button.transform; !(t is null); t = t.parentT)
             foreach (CanvasGroup g in t.go.GetComponents<CanvasGroup>())
                 if (g.enabled && !g.interactable) return false;
+        return true;
+    }
+
+    public static bool Click(UnityEngine.UI.Button button)
+    {
+        if (!Clickable(button)) return false;
         try { button.onClick.Invoke(); }
         catch (Exception e) { Debug.LogError(e); }
         return true;
@@ -154,7 +160,7 @@ public static class Host
         if (mi == null) return;
         try
         {
-            if (mi.Invoke(b, mi.GetParameters().Length == 0 ? null : new[] { arg }) is IEnumerator e) b.StartCoroutine(e);
+            mi.Invoke(b, mi.GetParameters().Length == 0 ? null : new[] { arg });
         }
         catch (Exception e)
         {
@@ -170,7 +176,7 @@ public static class Host
         foreach (Transform t in go.transform.children.ToArray()) Refresh(t.go);
     }
 
-    // Awake when the object is first active in hierarchy; OnEnable / OnDisable as active-and-enabled changes.
+    // Awake when the object is first active in hierarchy; OnEnable when it becomes active-and-enabled.
     internal static void RefreshOne(MonoBehaviour b)
     {
         if (b.destroyed) return;
@@ -183,7 +189,7 @@ public static class Host
         if (run != b.live)
         {
             b.live = run;
-            Call(b, run ? M.OnEnable : M.OnDisable);
+            if (run) Call(b, M.OnEnable);
         }
     }
 
@@ -216,8 +222,7 @@ public static class Host
     {
         if (c is MonoBehaviour b)
         {
-            if (b.live) { b.live = false; Call(b, M.OnDisable); }
-            if (b.awoken) Call(b, M.OnDestroy);
+            b.live = false;
             behaviours.Remove(b);
         }
         c.destroyed = true;

@@ -20,7 +20,6 @@ public class AudioSource : Behaviour
     public int playCount;
 
     public void Play() { isPlaying = true; playCount++; }
-    public void Stop() => isPlaying = false;
 }
 
 public class ParticleSystem : Component
@@ -39,8 +38,6 @@ public class Renderer : Component
 {
     Material _material;
     bool _own;
-
-    public bool enabled { get; set; } = true;
 
     // Like Unity, reading material gives this renderer its own copy of the shared one.
     public Material material
@@ -83,7 +80,6 @@ public class Texture2D : Texture
 public class Sprite : Object
 {
     Rect rect;
-    Vector2 pivot;
     float pixelsPerUnit;
 
     public Texture2D texture { get; private set; }
@@ -93,12 +89,12 @@ public class Sprite : Object
         get
         {
             var size = new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0f);
-            return new Bounds(new Vector3((0.5f - pivot.x) * size.x, (0.5f - pivot.y) * size.y, 0f), size);
+            return new Bounds(Vector3.zero, size);
         }
     }
 
     public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f) =>
-        new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit };
+        new Sprite { texture = texture, rect = rect, pixelsPerUnit = pixelsPerUnit };
 }
 
 public class Camera : Behaviour
@@ -138,7 +134,6 @@ public static class Debug
 {
     public static void Log(object message) => Console.Out.WriteLine(message ?? "Null");
     public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
-    public static void LogWarning(object message) => Log("Warning: " + message);
     public static void LogError(object message) => Log("Error: " + message);
     public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
     public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }

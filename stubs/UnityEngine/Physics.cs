@@ -4,14 +4,14 @@ using System.Collections.Generic;
 
 namespace UnityEngine;
 
-public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
+public enum ForceMode { Force = 0, Impulse = 1 }
 
 [Flags]
 public enum RigidbodyConstraints
 {
-    None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8,
-    FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64,
-    FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
+    FreezePositionY = 4, FreezePositionZ = 8,
+    FreezeRotationX = 16, FreezeRotationY = 32,
+    FreezeRotation = 112
 }
 
 public class Rigidbody : Component
@@ -32,9 +32,7 @@ public class Rigidbody : Component
     public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { if (!isKinematic) angularVelocity += Change(torque, mode); }
 
     Vector3 Change(Vector3 f, ForceMode mode) =>
-        mode == ForceMode.Impulse ? f / mass :
-        mode == ForceMode.VelocityChange ? f :
-        mode == ForceMode.Acceleration ? f * Time.fixedDeltaTime : f / mass * Time.fixedDeltaTime;
+        mode == ForceMode.Impulse ? f / mass : f / mass * Time.fixedDeltaTime;
 
     // axis 0-2: position x/y/z, 3-5: rotation x/y/z
     internal bool Frozen(int axis) => ((int)constraints & (2 << axis)) != 0;

@@ -13,8 +13,6 @@ public class Transform : Component
     public Vector3 localScale = Vector3.one;
 
     public Transform parent { get => parentT; set => SetParent(value, true); }
-    public int childCount => children.Count;
-    public Transform GetChild(int index) => children[index];
 
     public Vector3 position
     {
@@ -29,9 +27,7 @@ public class Transform : Component
     }
 
     public Vector3 lossyScale => parentT is null ? localScale : Vector3.Scale(parentT.lossyScale, localScale);
-    public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
     public Vector3 up => rotation * Vector3.up;
-    public Vector3 right => rotation * Vector3.right;
     public Vector3 forward => rotation * Vector3.forward;
 
     static float Div(float a, float b) => b == 0 ? 0 : a / b;
