@@ -67,6 +67,8 @@ public static class Program
                 screens += " " + screen.name;
             }
         }
+        CharacterBuyButton buy = scene.UI.CharacterBuyButton;
+        string prize = buy.NewCharText.enabled ? buy.NewCharText.text : buy.WaitText.enabled ? buy.WaitText.text : "";
         string clickable = "";
         foreach (Button button in scene.Root.GetComponentsInChildren<Button>())
         {
@@ -76,10 +78,10 @@ public static class Program
             }
         }
         return string.Format(CultureInfo.InvariantCulture,
-            "t={0:0.00} state={1} player={2} y={3:0.00} camera={4:0.00} score={5} coins={6} best={7} texts: score='{8}' coins='{9}' best='{10}' earned='{11}' background: alpha={12:0.00} scale={13:0.000} screens:{14} clickable:{15}",
+            "t={0:0.00} state={1} player={2} y={3:0.00} camera={4:0.00} score={5} coins={6} best={7} texts: score='{8}' coins='{9}' best='{10}' earned='{11}' prize='{16}' background: alpha={12:0.00} scale={13:0.000} screens:{14} clickable:{15}",
             Time.time, state, scene.Player.CurrentState, scene.Player.transform.position.y, scene.Camera.transform.position.y,
             gm.CurrentScore, data.totalCoins, data.bestScore, scene.ScoreText.text, scene.CoinsText.text,
             scene.BestScoreText.text, scene.EarnedText.text, scene.Background.color.a, scene.Background.transform.localScale.x,
-            screens, clickable);
+            screens, clickable, prize);
     }
 }

@@ -162,7 +162,9 @@ public static class SceneBuilder
         ui.CharacterBuyButton._button = buyObject.GetComponent<Button>();
         ui.CharacterBuyButton.NewCharText = Label("NewCharText", buyObject);
         ui.CharacterBuyButton.NewCharText.text = ui.CharacterBuyButton.AvailableText;
+        ui.CharacterBuyButton.NewCharText.enabled = false;
         ui.CharacterBuyButton.WaitText = Label("WaitText", buyObject);
+        ui.CharacterBuyButton.WaitText.enabled = false;
         GameObject shopButton = ButtonObject("ShopButton", titleButtons);
 
         ui.PlayingScreen = Group("PlayingScreen", canvas);
