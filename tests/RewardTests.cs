@@ -38,11 +38,7 @@ public class RewardTests : GameTest
     [Fact]
     public void GiftButtonGivesCoinsDoubledByTheAdAndWaitsBeforeTheNextGift()
     {
-        Wait(2.5f);
-        Assert.True(Click("FreeGiftButton"));
-        Wait(1f);
-        Assert.True(Click("RewardGift"));
-        Wait(3f);
+        OpenFreeGift();
         Assert.Equal(20, Profile.totalCoins);
         Assert.True(Click("RewardButton"));
         Assert.Equal(40, Profile.totalCoins);
@@ -59,11 +55,7 @@ public class RewardTests : GameTest
     [InlineData(AdTrial.Answer.NoAd, 20, true)]
     public void RewardButtonTriesAdTrialFirst(AdTrial.Answer answer, int coins, bool offeredAgain)
     {
-        Wait(2.5f);
-        Click("FreeGiftButton");
-        Wait(1f);
-        Click("RewardGift");
-        Wait(3f);
+        OpenFreeGift();
         AdTrial.Instance.Available = true;
         AdTrial.Instance.NextAnswer = answer;
         try
@@ -77,5 +69,15 @@ public class RewardTests : GameTest
         Assert.Equal(coins, Profile.totalCoins);
         Assert.Equal(offeredAgain, scene.UI.CoinsRewardScreen.RewardButton.gameObject.activeSelf);
         Assert.Equal(offeredAgain, Click("OkButton"));
+    }
+
+    // Free gift opened: its coins granted, the offer to double them shown
+    private void OpenFreeGift()
+    {
+        Wait(2.5f);
+        Assert.True(Click("FreeGiftButton"));
+        Wait(1f);
+        Assert.True(Click("RewardGift"));
+        Wait(3f);
     }
 }

@@ -35,13 +35,6 @@ public class Object
     public static T Instantiate<T>(T original, Transform parent) where T : Object
     {
         GameObject src = original is Component oc ? oc.gameObject : original as GameObject;
-        if (src is null)
-        {
-            var copy = (T)original.MemberwiseClone();
-            copy.Register();
-            copy.name = original.name + "(Clone)";
-            return copy;
-        }
         var map = new Dictionary<Object, Object>();
         GameObject root = CloneTree(src, map);
         root.name = src.name + "(Clone)";
