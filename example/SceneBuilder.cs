@@ -85,7 +85,9 @@ public static class SceneBuilder
         platformObject.AddComponent<BoxCollider>();
         platformObject.AddComponent<Animator>();
         Platform platform = platformObject.AddComponent<Platform>();
-        platform.speed = 2.5f;
+        // A jump is 1.43 s in the air: the platform slides 1.8 there, less than the narrowest shape plus
+        // the player (2.0), so none passes under a jump; fast enough for a perfect landing on each shape
+        platform.speed = 1.25f;
         // x, y: size; z: weight of the shape
         platform.PlatformShape = new List<Vector3> { new Vector3(2f, 1f, 2f), new Vector3(1.5f, 1f, 2f), new Vector3(1.2f, 1.4f, 1f) };
         platform.texture = new List<Sprite> { Blank(200, 100), Blank(200, 100) };

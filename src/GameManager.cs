@@ -37,7 +37,7 @@ public class GameManager : MachineBehaviour
     public GameObject bonusBoxPrefab;
 
     [Header("Tuning")]
-    public float platformDistance = 6f;      // How far from the player a new platform starts sliding
+    public float platformDistance = 4f;      // How far from the player a new platform starts sliding
     public float perfectDistance = 0.2f;     // Landing this close to the platform's centre is perfect
     public float coinChance = 0.3f;
     public float coinHeight = 1.5f;          // Above the stack's top, in the jump's path
@@ -189,6 +189,11 @@ public class GameManager : MachineBehaviour
 
     public void Restart()
     {
+        // The revive starts from a dead player: a click while it still tumbles changes nothing
+        if (playerController.CurrentState != PlayerControl3.AliveStates.Dead)
+        {
+            return;
+        }
         uiController.GameOverAnimationOut(() =>
         {
             foreach (Platform platform in _platforms)

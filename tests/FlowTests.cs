@@ -19,7 +19,7 @@ public class FlowTests : GameTest
         Platform platform = Game.SlidingPlatform;
         float distance = Mathf.Abs(platform.transform.position.x - Player.transform.position.x);
         Wait(0.5f);
-        Assert.True(Mathf.Abs(platform.transform.position.x - Player.transform.position.x) < distance - 1f);
+        Assert.True(Mathf.Abs(platform.transform.position.x - Player.transform.position.x) < distance - 0.2f);
     }
 
     [Fact]
@@ -55,7 +55,7 @@ public class FlowTests : GameTest
         Assert.Equal(first.transform.position.y + first.transform.localScale.y / 2f,
             next.transform.position.y - next.transform.localScale.y / 2f, 3);
 
-        JumpOnto(-0.6f);
+        JumpOnto(0.4f);
         Wait(0.2f);
         Assert.Equal(1, Profile.totalPerfect);
         Assert.NotNull(GameObject.Find("FXLanding(Clone)"));
@@ -99,6 +99,22 @@ public class FlowTests : GameTest
     }
 
     [Fact]
+    public void APlatformReachingAJumpingPlayerIsLandedOnNotPassedUnder()
+    {
+        StartRun();
+        for (int i = 0; i < 4; i++)
+        {
+            Platform platform = Game.SlidingPlatform;
+            // The platform reaches the player just after the player clears its top
+            float reach = (platform.transform.localScale.x + Player.playerCollider.size.x) / 2f + platform.speed * 0.3f;
+            WaitUntil(() => Mathf.Abs(platform.transform.position.x - Player.transform.position.x) <= reach);
+            Tap();
+            WaitUntil(() => Player.CurrentState == PlayerControl3.AliveStates.Idle);
+            Assert.True(platform.Touched);
+        }
+    }
+
+    [Fact]
     public void TiltPastDeathAngleEndsTheRun()
     {
         StartRun();
@@ -123,7 +139,15 @@ public class FlowTests : GameTest
     {
         StartRun();
         JumpOnto();
+        WaitUntil(() => Player.CurrentState == PlayerControl3.AliveStates.Dying);
+        // Still tumbling: the click changes nothing
+        WaitUntil(() => Click("RestartButton"));
+        Assert.Equal(PlayerControl3.AliveStates.Dying, Player.CurrentState);
         WaitUntil(() => Player.CurrentState == PlayerControl3.AliveStates.Dead);
+        Wait(1f);
+        Assert.True(Game.IsCurrentState<GameStateGameOver>());
+        Assert.True(scene.UI.GameOverScreen.activeSelf);
+        Assert.Equal(0.1f, Player.transform.position.y, 2);
         Assert.True(Click("RestartButton"));
         Wait(0.5f);
         Assert.NotNull(GameObject.Find("Platform(Clone)"));

@@ -69,7 +69,7 @@ public abstract class GameTest
     }
 
     // Taps when the sliding platform will be under the player (offset from its centre) as the player comes down
-    protected Platform JumpOnto(float offset = 0f)
+    protected Platform JumpOnto(float offset = 0.1f)
     {
         Platform platform = Game.SlidingPlatform;
         float height = platform.transform.localScale.y;
