@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 public static class Program
 {
-    private const float FrameTime = 1f / 60f;
+    public const float FrameTime = 1f / 60f;
 
     public static void Main()
     {
@@ -26,19 +26,13 @@ public static class Program
                 case "quit":
                     return;
                 case "wait":
-                    for (int frames = (int)Math.Round(float.Parse(words[1], CultureInfo.InvariantCulture) / FrameTime); frames > 0; frames--)
-                    {
-                        Host.Step(FrameTime);
-                    }
+                    Wait(float.Parse(words[1], CultureInfo.InvariantCulture));
                     break;
                 case "tap":
-                    Host.Tap();
-                    Host.Step(FrameTime);
+                    Tap();
                     break;
                 case "click":
-                    GameObject target = GameObject.Find(words[1]);
-                    Button button = target ? target.GetComponent<Button>() : null;
-                    Console.WriteLine(button != null && Host.Click(button) ? "clicked " + words[1] : words[1] + " is not clickable");
+                    Console.WriteLine(Click(words[1]) ? "clicked " + words[1] : words[1] + " is not clickable");
                     break;
                 case "status":
                     Console.WriteLine(Status(scene));
@@ -48,6 +42,29 @@ public static class Program
                     break;
             }
         }
+    }
+
+    // Runs the frames of that many seconds
+    public static void Wait(float seconds)
+    {
+        for (int frames = (int)Math.Round(seconds / FrameTime); frames > 0; frames--)
+        {
+            Host.Step(FrameTime);
+        }
+    }
+
+    // Taps the screen in the next frame, and runs that frame
+    public static void Tap()
+    {
+        Host.Tap();
+        Host.Step(FrameTime);
+    }
+
+    // Clicks the button of the active object with that name; false when it is not clickable
+    public static bool Click(string name)
+    {
+        GameObject target = GameObject.Find(name);
+        return target && Host.Click(target.GetComponent<Button>());
     }
 
     public static string Status(Scene scene)

@@ -119,7 +119,7 @@ public class FlowTests : GameTest
     {
         StartRun();
         Player.transform.rotation = Quaternion.Euler(0, 0, Player.deathAngle + 5f);
-        Host.Step(Frame);
+        Host.Step(FrameTime);
         Assert.True(Game.IsCurrentState<GameStateGameOver>());
     }
 

@@ -1,7 +1,7 @@
+global using static Program;
 using System;
 using System.IO;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -9,7 +9,6 @@ using Xunit;
 // Each test starts a new world with the scene that example/SceneBuilder.cs builds and a fresh profile.
 public abstract class GameTest
 {
-    protected const float Frame = 1f / 60f;
     protected readonly Scene scene;
 
     static GameTest()
@@ -31,33 +30,13 @@ public abstract class GameTest
     protected PlayerControl3 Player => scene.Player;
     protected SaveData Profile => DataService.Instance.SaveData;
 
-    protected static void Wait(float seconds)
-    {
-        for (int frames = (int)Math.Round(seconds / Frame); frames > 0; frames--)
-        {
-            Host.Step(Frame);
-        }
-    }
-
     protected static void WaitUntil(Func<bool> condition, float seconds = 10f)
     {
-        for (int frames = (int)(seconds / Frame); !condition(); frames--)
+        for (int frames = (int)(seconds / FrameTime); !condition(); frames--)
         {
             Assert.True(frames > 0, "timed out");
-            Host.Step(Frame);
+            Host.Step(FrameTime);
         }
-    }
-
-    protected static bool Click(string name)
-    {
-        GameObject target = GameObject.Find(name);
-        return target && Host.Click(target.GetComponent<Button>());
-    }
-
-    protected static void Tap()
-    {
-        Host.Tap();
-        Host.Step(Frame);
     }
 
     // Intro, then Play: the first platform slides in

@@ -63,7 +63,7 @@ public class ProfileAndSceneryTests : GameTest
         Assert.Contains("I scored 1 points", Output(() =>
         {
             Click("ShareButton");
-            Host.Step(Frame);
+            Host.Step(FrameTime);
         }));
     }
 
@@ -87,7 +87,7 @@ public class ProfileAndSceneryTests : GameTest
         Assert.True(background.color.a > 0.95f);
 
         Player.transform.position = new Vector3(0f, 9f, 0f);
-        Host.Step(Frame);
+        Host.Step(FrameTime);
         Assert.True(scene.Camera.transform.position.y > 8.9f);
         Assert.Equal(scene.Camera.transform.position.y, background.transform.position.y);
         Assert.Equal(10f, background.transform.position.z);
