@@ -89,6 +89,14 @@ public class GameManager : MachineBehaviour
                     platform.alignSound.Play();
                 }
                 _dropped.Remove(platform);
+                // The player stands on the higher of the stack it jumped from and this platform's settled top
+                // (lower if it missed the stack and fell beside it): the platform spawned on it comes in there
+                if (_platforms.IndexOf(platform) == _platforms.Count - 2)
+                {
+                    _stackTop = Math.Max(_stackTop - platform.transform.localScale.y, platform.transform.position.y + platform.transform.localScale.y / 2f);
+                    Vector3 position = SlidingPlatform.transform.position;
+                    SlidingPlatform.transform.position = new Vector3(position.x, _stackTop + SlidingPlatform.transform.localScale.y / 2f, 0f);
+                }
             }
         }
     }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -112,6 +113,33 @@ public class FlowTests : GameTest
             WaitUntil(() => Player.CurrentState == PlayerControl3.AliveStates.Idle);
             Assert.True(platform.Touched);
         }
+    }
+
+    [Theory]
+    [InlineData(1.2f, 1.4f, false)]
+    [InlineData(1.5f, 1f, true)]
+    public void APlatformThatFallsBesideTheStackBringsTheNextInAtThePlayersHeight(float width, float height, bool jump)
+    {
+        Platform prefab = Game.platformPrefab.GetComponent<Platform>();
+        prefab.PlatformShape = new List<Vector3> { new Vector3(1.2f, 1.4f, 1f) };
+        StartRun();
+        prefab.PlatformShape = new List<Vector3> { new Vector3(width, height, 1f) };
+        JumpOnto(0.8f);
+        // Landed on early from the other side: it misses the first and falls beside it to the ground
+        Platform second = JumpOnto(width / 2f + 0.25f);
+        WaitUntil(() => Player.CurrentState == PlayerControl3.AliveStates.Idle && second.Landed);
+        Wait(0.5f);
+        Assert.Equal(0f, second.transform.position.y - height / 2f, 2);
+        Assert.Equal(1.4f, Player.transform.position.y, 2);
+        Platform next = Game.SlidingPlatform;
+        Assert.Equal(1.4f, next.transform.position.y - height / 2f, 2);
+
+        if (jump)
+        {
+            JumpOnto();
+            Assert.Equal(3, Game.CurrentScore);
+        }
+        WaitUntil(() => Game.IsCurrentState<GameStateGameOver>());
     }
 
     [Fact]
