@@ -186,13 +186,13 @@ public static class SceneBuilder
         ui.PauseButton.AddComponent<CanvasGroup>();
         Wire(ui.PauseButton, ui.PlayDefaultButtonSound, gm.Pause);
         ui.Coins = Group("Coins", canvas);
-        scene.CoinsText = ui.Coins.AddComponent<Text>();
+        scene.CoinsText = Label("CoinsText", ui.Coins);
         ui.CoinsEarnedCounter = Group("CoinsEarnedCounter", canvas);
-        scene.EarnedText = ui.CoinsEarnedCounter.AddComponent<Text>();
+        scene.EarnedText = Label("CoinsEarnedText", ui.CoinsEarnedCounter);
         ui.CurrentScore = Group("CurrentScore", canvas);
-        scene.ScoreText = ui.CurrentScore.AddComponent<Text>();
+        scene.ScoreText = Label("CurrentScoreText", ui.CurrentScore);
         ui.BestScore = Group("BestScore", canvas);
-        scene.BestScoreText = ui.BestScore.AddComponent<Text>();
+        scene.BestScoreText = Label("BestScoreText", ui.BestScore);
 
         // Reward screen: the gift to tap, the coins earned, double-with-an-ad and OK buttons
         GameObject reward = Make("CoinsRewardScreen", canvas);

@@ -41,8 +41,7 @@ public class BackgroundManager : MonoBehaviour
 
     private void setNextRandomSprite()
     {
-        // Random.value can reach 1, which would give an index equal to Count; the list must also
-        // be non-empty.
-        spriteRenderer.sprite = BackgroundsDay[Mathf.FloorToInt(UnityEngine.Random.value * BackgroundsDay.Count)];
+        // The list must be non-empty.
+        spriteRenderer.sprite = BackgroundsDay[UnityEngine.Random.Range(0, BackgroundsDay.Count)];
     }
 }

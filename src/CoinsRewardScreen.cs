@@ -20,7 +20,7 @@ public class CoinsRewardScreen : MonoBehaviour
     public Button RewardButton;
     public Button OkButton;
 
-    public Color BackgroundColor = new Color(80f, 63f, 99f);
+    public Color BackgroundColor = new Color(80f / 255f, 63f / 255f, 99f / 255f);
 
     void Awake()
     {
@@ -140,6 +140,10 @@ public class CoinsRewardScreen : MonoBehaviour
         } else if (HZIncentivizedAd.IsAvailable())
         {
             ShowRewardedAdHeyzap();
+        } else
+        {
+            OkButton.gameObject.SetActive(true);
+            RewardButton.gameObject.SetActive(true);
         }
     }
 

@@ -37,8 +37,8 @@ public class CollectCoin : MonoBehaviour
             GameManager.Instance.CoinCollected(Value);
             CoinCollectedSound.Play();
             _col.enabled = false;
-            // Stops the bob loop so it does not fight the grow-out tween below.
-            _bounceLoopTween.Kill();
+            // Stops the pop-in and the bob loop so neither fights the grow-out tween below.
+            transform.DOKill();
             _particle.Play();
             _render.DOFade(0.0f, 0.6f);
             // Removed only after the grow ends, which outlasts the 0.6 s fade.

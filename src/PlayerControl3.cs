@@ -84,6 +84,10 @@ public class PlayerControl3 : MonoBehaviour
             case AliveStates.Dying:
                 ExecuteDying();
                 break;
+
+            case AliveStates.Reviving:
+                ExecuteJumping();
+                break;
         }
     }
 
@@ -124,6 +128,10 @@ public class PlayerControl3 : MonoBehaviour
                 break;
 
             case AliveStates.CollectingCoin:
+                break;
+
+            case AliveStates.Reviving:
+                OnCollisionEnterJumping(collision);
                 break;
         }
     }
@@ -329,8 +337,7 @@ public class PlayerControl3 : MonoBehaviour
         rb.AddForce(Vector3.up * jumpImpulse, ForceMode.Impulse);
 
         rb.DORotate(new Vector3(0, 0, 0), 0.5f)
-            .SetEase(DG.Tweening.Ease.OutQuad)
-            .OnComplete(() => ChangeState(AliveStates.Idle));
+            .SetEase(DG.Tweening.Ease.OutQuad);
 
         // The x move uses the absolute value stored in Awake, not defaultPosition, so y and z are
         // left to physics.

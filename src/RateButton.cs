@@ -7,7 +7,10 @@ public class RateButton : MonoBehaviour
 
     public void RateApp()
     {        
-        // Only the Android store link is opened, and iOSID is not used.
+#if UNITY_IOS
+        Application.OpenURL(string.Format("itms-apps://itunes.apple.com/app/id{0}",iOSID));
+#else
         Application.OpenURL(string.Format("market://details?id={0}",AndroidID));
+#endif
     }
 }

@@ -65,7 +65,7 @@ public class UIController : MonoBehaviour
         
 		// Each Text is cached once here, so the score and coin objects must already have a Text
 		// child at Awake.
-		_currentScoreText = CurrentScore.GetComponentInChildren<Text>();
+		_currentScoreText = CurrentScore.GetComponentInChildren<Text>(true);
 		_totalCoinsText = Coins.GetComponentInChildren<Text>();
         _bestScoreText = BestScore.GetComponentInChildren<Text>();     
 		_coinsEarnedCounterText = CoinsEarnedCounter.GetComponentInChildren<Text>();
