@@ -6,7 +6,7 @@ public class BonusBox : MonoBehaviour
 {
     BoxCollider _col;
     ParticleSystem _particle;
-    ParticleSystem _exploseParticle;
+    ParticleSystem _explosionParticle;
     public float amplitude = 1f;
     public float frequency = 0.3f;
     public float gap = 2.8f;
@@ -17,7 +17,7 @@ public class BonusBox : MonoBehaviour
     {
         _col = GetComponent<BoxCollider>();
         _particle = GetComponentInParent<ParticleSystem>();
-        _exploseParticle = GetComponentInChildren<ParticleSystem>();
+        _explosionParticle = GetComponentInChildren<ParticleSystem>();
         transform.localScale = new Vector3();
         // Bobs down by amplitude and back, each leg lasting frequency seconds, forever. The 0.4 s
         // delay means the relative start is read after the repositioning below.
@@ -44,7 +44,7 @@ public class BonusBox : MonoBehaviour
 
             // The collider is disabled so the bonus is granted once.
             _col.enabled = false;
-            _exploseParticle.Play();
+            _explosionParticle.Play();
             transform.DOMoveY(0.4f, 0.4f).SetRelative(true).SetEase(Ease.OutBack);
             this.GetComponent<Animator>().SetTrigger("Hit");
         }

@@ -11,20 +11,20 @@ public class CameraFollowPlayer : MonoBehaviour {
 
     void Update()
     {
-        Vector3 SP = startingPosition;
+        Vector3 restPosition = startingPosition;
 
         // The rest height scales with the current orthographic size, e.g. size 12.5 gives 3.5 *
         // 12.5 / 6.25 = 7.
-        SP.y = Camera.main.orthographicSize * startingPosition.y / startingOrthographicSize;
+        restPosition.y = Camera.main.orthographicSize * startingPosition.y / startingOrthographicSize;
 
-        tmpPosition = SP; tmpPosition.y = target.position.y;
+        tmpPosition = restPosition; tmpPosition.y = target.position.y;
 
         transform.position = tmpPosition;
 
         // The camera follows the target upward but never drops below the rest height.
-        if (transform.position.y < SP.y)
+        if (transform.position.y < restPosition.y)
         {
-            transform.position = SP;
+            transform.position = restPosition;
         }
     }
 }

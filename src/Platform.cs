@@ -71,10 +71,10 @@ public class Platform : MonoBehaviour
     {
         if (other.gameObject.CompareTag("Platform"))
         {
-            Platform hittedPlatform = other.gameObject.GetComponent<Platform>();
+            Platform hitPlatform = other.gameObject.GetComponent<Platform>();
             // FX plays only when landing on an already dropped platform and only on the first
             // contact. Any platform contact still marks it landed.
-            if (hittedPlatform._touched && !_landed)
+            if (hitPlatform._touched && !_landed)
             {
                 if (_perfectLanding)
                     playFX(FXType.perfect);
@@ -158,10 +158,10 @@ public class Platform : MonoBehaviour
     {
         // A negative or out-of-range index picks a weighted random shape. Each entry's z is its
         // weight, then z is reset to 1 as depth.
-        var platformScal = index < 0 || index > PlatformShape.Count - 1 ? PlatformShape[WeightedRandom(PlatformShape)] : PlatformShape[index];
-        platformScal.z = 1f;
+        var platformScale = index < 0 || index > PlatformShape.Count - 1 ? PlatformShape[WeightedRandom(PlatformShape)] : PlatformShape[index];
+        platformScale.z = 1f;
 
-        transform.localScale = platformScal;
+        transform.localScale = platformScale;
         RandomizeTexture();
     }
 

@@ -29,7 +29,7 @@ public class PlayerControl3 : MonoBehaviour
     public float deathAngle = 10f;            // Ângulo máximo tolerado em miss-landing (graus)
 
     // ===== Campos públicos =====
-    private float _defaultPlayerPosition;
+    private float _defaultPositionX;
     [HideInInspector] public Animator animator;
     public List<Sprite> idleSprites;
     public List<Sprite> jumpSprites;
@@ -63,7 +63,7 @@ public class PlayerControl3 : MonoBehaviour
 
     private void Awake()
     {
-        _defaultPlayerPosition = transform.position.x;
+        _defaultPositionX = transform.position.x;
     }
 
     private void Update()
@@ -96,7 +96,7 @@ public class PlayerControl3 : MonoBehaviour
         switch (_currentState)
         {
             case AliveStates.Jumping:
-                PhysicsExecutejumping();
+                PhysicsExecuteJumping();
                 break;
 
             case AliveStates.Idle:
@@ -162,7 +162,7 @@ public class PlayerControl3 : MonoBehaviour
         }
     }
 
-    private void PhysicsExecutejumping()
+    private void PhysicsExecuteJumping()
     {
         // Cancels spin from physics contacts each step and eases rotation back upright. At 10 *
         // fixedDeltaTime with the default 0.02 step, it closes 20% of the remaining tilt per
@@ -341,7 +341,7 @@ public class PlayerControl3 : MonoBehaviour
 
         // The x move uses the absolute value stored in Awake, not defaultPosition, so y and z are
         // left to physics.
-        rb.gameObject.transform.DOMoveX(_defaultPlayerPosition, 0.8f);
+        rb.gameObject.transform.DOMoveX(_defaultPositionX, 0.8f);
     }
 
     private void PhysicsExecuteReviving()
@@ -362,9 +362,9 @@ public class PlayerControl3 : MonoBehaviour
         // Assumes at least two SpriteRenderers under this object, in hierarchy order: the first is
         // the idle sprite and the second the jump sprite. Inactive children are included, so a
         // hidden jump sprite is still found; with fewer than two, indexing throws.
-        SpriteRenderer[] childs = GetComponentsInChildren<SpriteRenderer>(true);
-        sprite = childs[0];        // Idle player sprite
-        jumpSprite = childs[1];    // Jump player sprite
+        SpriteRenderer[] renderers = GetComponentsInChildren<SpriteRenderer>(true);
+        sprite = renderers[0];        // Idle player sprite
+        jumpSprite = renderers[1];    // Jump player sprite
 
         // Runs after the sprite references above are set, so sprite swaps applied by GameManager
         // land on the renderers just found.

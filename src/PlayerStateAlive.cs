@@ -94,7 +94,7 @@ public class PlayerStateAlive : State
         switch (_currentState)
         {
             case AliveStates.Jumping:
-                PhysicsExecutejumping();
+                PhysicsExecuteJumping();
                 break;
             case AliveStates.Idle:
                 break;
@@ -150,7 +150,7 @@ public class PlayerStateAlive : State
         }
     }
 
-    private void PhysicsExecutejumping()
+    private void PhysicsExecuteJumping()
     {
         playerControl.rb.angularVelocity = Vector3.zero;
         playerControl.rb.rotation = Quaternion.Lerp(playerControl.rb.rotation, Quaternion.identity, 10 * Time.fixedDeltaTime);

@@ -25,17 +25,17 @@ public class ResizeSpriteBasedOnCameraWidth : MonoBehaviour
 
         var width = spriteRenderer.sprite.bounds.size.x;
 
-        var worldScreenWidth = Camera.main.orthographicSize * 2;
+        var worldScreenHeight = Camera.main.orthographicSize * 2;
         // orthographicSize * 2 is the visible world height. Multiplying by width/height gives the
         // visible width, e.g. size 5 at 1080x1920: 10 / 1920 * 1080 = 5.625.
-        var worldScreenHeight = worldScreenWidth / Screen.height * Screen.width;
+        var worldScreenWidth = worldScreenHeight / Screen.height * Screen.width;
 
-        var tempSca = transform.localScale;
+        var scale = transform.localScale;
 
-        tempSca.x = worldScreenHeight / width;
+        scale.x = worldScreenWidth / width;
         // Y copies X to keep the sprite's proportions.
-        tempSca.y = tempSca.x;
+        scale.y = scale.x;
 
-        transform.localScale = tempSca;
+        transform.localScale = scale;
     }
 }

@@ -46,7 +46,7 @@ public class UIController : MonoBehaviour
 	public CharacterBuyButton CharacterBuyButton;
 	public InventoryManager inventoryManager;
 
-	private DG.Tweening.Sequence _seqTitleAnimationOut;
+	private DG.Tweening.Sequence _screenSequence;
 
     /// <summary>
     /// Starts with every screen hidden, so a screen only appears through its AnimationIn call. The
@@ -189,7 +189,7 @@ public class UIController : MonoBehaviour
 		CanvasGroup playButton = TitleScreen.transform.Find ("PlayButton").GetComponent<CanvasGroup>();
 		CanvasGroup buttonsLayout = TitleScreen.transform.Find ("ButtonsLayout").GetComponent<CanvasGroup> ();
 
-		_seqTitleAnimationOut = DOTween.Sequence ()
+		_screenSequence = DOTween.Sequence ()
 			.Append (buttonsLayout.DOFade (0f, 0.2f))
 			.Join (titleImage.DOFade (0f, 0.2f))
 			.Join (playButton.DOFade (0f, 0.35f).SetDelay(0.1f))
@@ -246,17 +246,17 @@ public class UIController : MonoBehaviour
 		CanvasGroup panel = GameOverScreen.transform.Find ("Panel").GetComponent<CanvasGroup> ();
 		CanvasGroup giftProgress = GameOverScreen.transform.Find ("GiftProgress").GetComponent<CanvasGroup> ();
 		CanvasGroup bestScore = BestScore.GetComponent<CanvasGroup> ();
-		CanvasGroup coinsEabrnedCounter = CoinsEarnedCounter.GetComponent<CanvasGroup> ();
+		CanvasGroup coinsEarnedCounter = CoinsEarnedCounter.GetComponent<CanvasGroup> ();
 		buttonsLayout.alpha = 1f;
 		bestScore.alpha = 1f;
-		coinsEabrnedCounter.alpha = 1f;
+		coinsEarnedCounter.alpha = 1f;
 		panel.alpha = 1f;
 		giftProgress.alpha = 1f;
 
-		_seqTitleAnimationOut = DOTween.Sequence ()
+		_screenSequence = DOTween.Sequence ()
 			.AppendInterval (0.5f) // Mantener visible
 			.Append(bestScore.DOFade (0f, 1f).From()) // 1 segundo
-			.Join(coinsEabrnedCounter.DOFade (0f, 0.2f).From())
+			.Join(coinsEarnedCounter.DOFade (0f, 0.2f).From())
 			.Join(giftProgress.DOFade (0f, 0.2f).From ())
 			.Join(panel.DOFade (0f, 0.2f).From ())
 			.Join (buttonsLayout.DOFade (0f, 0.2f).From());
@@ -266,15 +266,15 @@ public class UIController : MonoBehaviour
 		GameOverScreen.GetComponent<CanvasGroup> ().interactable = false;
 		CanvasGroup buttonsLayout = GameOverScreen.transform.Find ("ButtonsLayout").GetComponent<CanvasGroup> ();
 		CanvasGroup bestScore = BestScore.GetComponent<CanvasGroup> ();
-		CanvasGroup coinsEabrnedCounter = CoinsEarnedCounter.GetComponent<CanvasGroup> ();
+		CanvasGroup coinsEarnedCounter = CoinsEarnedCounter.GetComponent<CanvasGroup> ();
 		CanvasGroup currentScore = CurrentScore.GetComponent<CanvasGroup> ();
 		CanvasGroup panel = GameOverScreen.transform.Find ("Panel").GetComponent<CanvasGroup> ();
 		CanvasGroup giftProgress = GameOverScreen.transform.Find ("GiftProgress").GetComponent<CanvasGroup> ();
 
 		// All six fades run together over 0.2 s, then the screen is hidden.
-		_seqTitleAnimationOut = DOTween.Sequence ()
+		_screenSequence = DOTween.Sequence ()
 			.Join(bestScore.DOFade (0f, 0.2f))
-			.Join(coinsEabrnedCounter.DOFade (0f, 0.2f))
+			.Join(coinsEarnedCounter.DOFade (0f, 0.2f))
 			.Join(giftProgress.DOFade (0f, 0.2f))
 			.Join(panel.DOFade (0f, 0.2f))
 			.Join (buttonsLayout.DOFade (0f, 0.2f))
