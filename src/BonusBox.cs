@@ -18,7 +18,7 @@ public class BonusBox : MonoBehaviour
         _col = GetComponent<BoxCollider>();
         _particle = GetComponentInParent<ParticleSystem>();
         _explosionParticle = GetComponentInChildren<ParticleSystem>();
-        transform.localScale = new Vector3();
+        transform.localScale = Vector3.zero;
         // Bobs down by amplitude and back, each leg lasting frequency seconds, forever. The 0.4 s
         // delay means the relative start is read after the repositioning below.
         transform.DOMoveY(-amplitude, frequency).SetRelative(true).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.InOutSine).SetDelay(0.4f);

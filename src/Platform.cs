@@ -171,12 +171,12 @@ public class Platform : MonoBehaviour
         // Wide or square shapes use texture, tall ones use verticalTexture.
         if(this.transform.localScale.x >= this.transform.localScale.y)
         {
-            tex = texture[UnityEngine.Random.Range(0, texture.Count)].texture;
+            tex = texture[Random.Range(0, texture.Count)].texture;
 
         }
         else
         {
-            tex = verticalTexture[UnityEngine.Random.Range(0, verticalTexture.Count)].texture;
+            tex = verticalTexture[Random.Range(0, verticalTexture.Count)].texture;
 
         }
         meshRenderer.material.mainTexture = tex;

@@ -262,9 +262,9 @@ public class PlayerControl3 : MonoBehaviour
         // roughly upside down. Meanwhile, DOMoveX shifts it 2 units right relative to where it
         // started.
         rb.DORotate(new Vector3(0, 0, Random.Range(145f, 195f)), 0.8f)
-            .SetEase(DG.Tweening.Ease.OutQuad);
+            .SetEase(Ease.OutQuad);
 
-        rb.gameObject.transform.DOMoveX(2, 0.8f)
+        transform.DOMoveX(2, 0.8f)
             .SetRelative();
     }
 
@@ -336,12 +336,12 @@ public class PlayerControl3 : MonoBehaviour
         rb.WakeUp();
         rb.AddForce(Vector3.up * jumpImpulse, ForceMode.Impulse);
 
-        rb.DORotate(new Vector3(0, 0, 0), 0.5f)
-            .SetEase(DG.Tweening.Ease.OutQuad);
+        rb.DORotate(Vector3.zero, 0.5f)
+            .SetEase(Ease.OutQuad);
 
         // The x move uses the absolute value stored in Awake, not defaultPosition, so y and z are
         // left to physics.
-        rb.gameObject.transform.DOMoveX(_defaultPositionX, 0.8f);
+        transform.DOMoveX(_defaultPositionX, 0.8f);
     }
 
     private void PhysicsExecuteReviving()

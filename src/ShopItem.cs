@@ -57,7 +57,7 @@ public class ShopItem : MonoBehaviour
         itemImage.material = null;
 
         _lockerImage.gameObject.SetActive(false);
-        _itemPriceGO.gameObject.SetActive(false);
+        _itemPriceGO.SetActive(false);
         _checkMarkImage.gameObject.SetActive(true);
     }
     public void SetOwn()
@@ -66,7 +66,7 @@ public class ShopItem : MonoBehaviour
         itemImage.material = null;
 
         _lockerImage.gameObject.SetActive(false);
-        _itemPriceGO.gameObject.SetActive(false);
+        _itemPriceGO.SetActive(false);
         _checkMarkImage.gameObject.SetActive(false);
 
     }
@@ -76,7 +76,7 @@ public class ShopItem : MonoBehaviour
         itemImage.material = grayScaleUi;
 
         _lockerImage.gameObject.SetActive(true);
-        _itemPriceGO.gameObject.SetActive(true);
+        _itemPriceGO.SetActive(true);
         _checkMarkImage.gameObject.SetActive(false);
     }
 

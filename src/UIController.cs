@@ -46,7 +46,7 @@ public class UIController : MonoBehaviour
 	public CharacterBuyButton CharacterBuyButton;
 	public InventoryManager inventoryManager;
 
-	private DG.Tweening.Sequence _screenSequence;
+	private Sequence _screenSequence;
 
     /// <summary>
     /// Starts with every screen hidden, so a screen only appears through its AnimationIn call. The
@@ -147,7 +147,7 @@ public class UIController : MonoBehaviour
 		// This default is global and applies to every tween created afterwards, not only this
 		// sequence.
 		DOTween.defaultEaseType = Ease.OutSine;
-		Sequence animation = DOTween.Sequence ()
+		DOTween.Sequence ()
 			.AppendInterval (0.3f)
 			.Append (titleImage.DOFade (0f, 2f).From ())			// Titulo fade-in 2 segundo
 			.Join (playButton.DOFade (0f, 0.8f).From ().SetDelay(0.5f))		// play button fade-in 0.8 segundo
@@ -173,7 +173,7 @@ public class UIController : MonoBehaviour
 		CanvasGroup playButton = TitleScreen.transform.Find ("PlayButton").GetComponent<CanvasGroup> ();
 		CanvasGroup buttonsLayout = TitleScreen.transform.Find ("ButtonsLayout").GetComponent<CanvasGroup> ();
 
-		Sequence animation = DOTween.Sequence ()
+		DOTween.Sequence ()
 			.Append (titleImage.DOFade (1.0f, 0.2f))
 			.Join (playButton.DOFade (1.0f, 0.2f))
 			.Join (buttonsLayout.DOFade (1.0f, 0.2f));
