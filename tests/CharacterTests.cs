@@ -3,7 +3,7 @@ using UnityEngine.Purchasing;
 using Xunit;
 using Characters = GameManager.Characters;
 
-// Jobs 9 and 10: a character won for coins, the shop and the store
+// A character won for coins, the shop and the store
 public class CharacterTests : GameTest
 {
     [Fact]

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1-5 and 11: title, jump, landing, missed landing, restart, pause; and the rules they rest on
+// Title, jump, landing, missed landing, restart, pause; and the rules they rest on
 public class FlowTests : GameTest
 {
     [Fact]

@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Jobs 12-16: the saved profile, rate, share, restore, scenery; and the debug contacts aid
+// The saved profile, rate, share, restore, scenery; and the debug contacts aid
 public class ProfileAndSceneryTests : GameTest
 {
     [Fact]

@@ -2,7 +2,7 @@ using Adtrial;
 using UnityEngine;
 using Xunit;
 
-// Jobs 6-8: coins, bonus box, gift buttons and the reward screen's ad paths
+// Coins, bonus box, gift buttons and the reward screen's ad paths
 public class RewardTests : GameTest
 {
     [Fact]
