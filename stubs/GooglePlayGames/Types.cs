@@ -1,4 +1,4 @@
-// Plain stand-in: empty Google Play Games / Google Play services types that the first commit's SDK pieces name.
+// Plain stand-in: empty Google Play Games / Google Play services types that the SDK pieces in src/ name.
 // Nothing in the game calls them.
 namespace GooglePlayGames
 {

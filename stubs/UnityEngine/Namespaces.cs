@@ -1,4 +1,4 @@
-// Plain stand-in: one type in each Unity namespace that the first commit names in a using line only.
+// Plain stand-in: one type in each Unity namespace that the game's scripts name in a using line only.
 namespace UnityEngine.SceneManagement
 {
     public static class SceneManager { }
